@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
+using XNAHighscoreComponents;
 
 namespace firefly
 {
@@ -968,8 +969,8 @@ namespace firefly
                     // visible.
                     ScreenManager.GraphicsDevice.Clear(Color.Black);
                     spriteBatch.Begin();
-                    spriteBatch.Draw(DWlogoTexture, DWlogoPosition,new Color(255,255,255,(byte)LOGOFADE));
-                    Fonts.DrawCenteredText(spriteBatch, Fonts.Jobbernole24, "www.obmefen.example", wwwPosition, new Color(255, 255, 255, (byte)LOGOFADE));
+                    spriteBatch.Draw(DWlogoTexture, DWlogoPosition,Color.White * (LOGOFADE / 255f));
+                    Fonts.DrawCenteredText(spriteBatch, Fonts.Jobbernole24, "www.obmefen.example", wwwPosition, Color.White * (LOGOFADE / 255f));
                     spriteBatch.End();
                     break;
                 case GameState.MenuFadeIn:
