@@ -10,6 +10,7 @@ namespace firefly
         {
             using (FireflyGame game = new FireflyGame())
             {
+                game.Components.Add(new KeyboardGamePad(game));
                 game.Run();
             }
         }
