@@ -20,8 +20,12 @@ namespace Microsoft.Xna.Framework.GamerServices
             get { return false; }
         }
 
+        /// <summary>
+        /// The stand-in's marketplace has nothing for sale: it says so and the game stays in trial.
+        /// </summary>
         public static void ShowMarketplace(PlayerIndex player)
         {
+            Console.WriteLine("Marketplace for " + Gamer.SignedInGamers[player].Gamertag + ": nothing is for sale here; the game stays in trial mode.");
         }
 
         /// <summary>

@@ -1,46 +1,177 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
-using firefly;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
 
 namespace firefly.Tests
 {
     /// <summary>
-    /// Starts a new FireflyGame as Program.Main does and calls a check after every update until it
-    /// answers true or the update limit runs out.
+    /// Starts a new FireflyGame as Program.Main does, with the keyboard controller, and plays a
+    /// script in it, one step each update. A step is a key (tapped through SDL's own keyboard
+    /// events, as a person types it), a condition (waited for), or anything else (one update).
     /// </summary>
     static class GameRun
     {
+        public static FireflyGame Game;
+        // Kept alive: a finaliser of a game's window or device would run on the wrong thread.
+        static readonly List<FireflyGame> games = new List<FireflyGame>();
+
+        [StructLayout(LayoutKind.Explicit, Size = 56)]
+        struct KeyboardEvent
+        {
+            [FieldOffset(0)] public uint Type;
+            [FieldOffset(12)] public byte State;
+            [FieldOffset(20)] public int Sym;
+        }
+
+        [DllImport("libSDL2-2.0.so.0")]
+        static extern int SDL_PushEvent(ref KeyboardEvent e);
+
+        static readonly Dictionary<Keys, int> keyCodes = new Dictionary<Keys, int> {
+            { Keys.Enter, 13 }, { Keys.Escape, 27 }, { Keys.Space, 32 }, { Keys.Tab, 9 },
+            { Keys.X, 'x' }, { Keys.Y, 'y' }, { Keys.Q, 'q' }, { Keys.E, 'e' }, { Keys.L, 'l' }, { Keys.R, 'r' },
+            { Keys.Right, 0x4000004F }, { Keys.Left, 0x40000050 }, { Keys.Down, 0x40000051 }, { Keys.Up, 0x40000052 } };
+
+        public static void Key(Keys key, bool down)
+        {
+            KeyboardEvent e = new KeyboardEvent { Type = down ? 0x300u : 0x301u, State = (byte)(down ? 1 : 0), Sym = keyCodes[key] };
+            SDL_PushEvent(ref e);
+        }
+
         class Probe : GameComponent
         {
-            readonly Func<int, bool> check;
-            readonly int maxUpdates;
-            int updates;
-            public bool Done;
+            readonly IEnumerator<object> steps;
+            public bool Finished;
 
-            public Probe(Game game, Func<int, bool> check, int maxUpdates) : base(game)
+            public Probe(Game game, IEnumerable<object> script) : base(game)
             {
-                this.check = check;
-                this.maxUpdates = maxUpdates;
-                UpdateOrder = int.MaxValue;
+                steps = Expand(script).GetEnumerator();
             }
 
             public override void Update(GameTime gameTime)
             {
-                updates++;
-                Done = check(updates);
-                if (Done || updates >= maxUpdates)
+                if (!steps.MoveNext())
+                {
+                    Finished = true;
                     Game.Exit();
+                }
             }
         }
 
-        public static bool Until(Func<int, bool> check, int maxUpdates)
+        static IEnumerable<object> Expand(IEnumerable<object> script)
         {
+            foreach (object step in script)
+            {
+                if (step is Keys)
+                {
+                    Key((Keys)step, true);
+                    for (int i = 0; i < 4; i++) yield return null;
+                    Key((Keys)step, false);
+                    for (int i = 0; i < 4; i++) yield return null;
+                }
+                else if (step is Func<bool>)
+                {
+                    for (int i = 0; !((Func<bool>)step)(); i++)
+                    {
+                        if (i > 1500)
+                            throw new TimeoutException("a condition of the script never came true");
+                        yield return null;
+                    }
+                }
+                else
+                    yield return null;
+            }
+        }
+
+        /// <summary>
+        /// Plays the script in a new game; true when the script ran to its end, false when the
+        /// game ended first. The storage root stays unless a new one is asked for.
+        /// </summary>
+        public static bool Play(IEnumerable<object> script, bool newStorage = true)
+        {
+            ResetStatics(newStorage);
             // Not disposed: MonoGame shuts its audio down for good when a game is disposed.
-            FireflyGame game = new FireflyGame();
-            Probe probe = new Probe(game, check, maxUpdates);
-            game.Components.Add(probe);
-            game.Run();
-            return probe.Done;
+            Game = new FireflyGame();
+            games.Add(Game);
+            Game.Components.Add(new KeyboardGamePad(Game));
+            Probe probe = new Probe(Game, script);
+            Game.Components.Add(probe);
+            Game.Run();
+            return probe.Finished;
+        }
+
+        /// <summary>
+        /// Waits at "Press A", claims the pad with A and waits for the main menu.
+        /// </summary>
+        public static IEnumerable<object> ToMainMenu()
+        {
+            yield return Until(() => FirstLoadMenuScreen.state == GameState.SelectController);
+            yield return Keys.Enter;
+            yield return Until(() => FirstLoadMenuScreen.state == GameState.MainMenu);
+        }
+
+        public static Func<bool> Until(Func<bool> condition)
+        {
+            return condition;
+        }
+
+        /// <summary>
+        /// The game keeps its state in statics, which a new game does not set back.
+        /// </summary>
+        static void ResetStatics(bool newStorage)
+        {
+            FirstLoadMenuScreen.state = GameState.DWLogo;
+            FirstLoadMenuScreen.mainMenuState = MainMenuState.Main;
+            FirstLoadMenuScreen.scoreType = HighScoreType.Local;
+            FirstLoadMenuScreen.AllowNetworkScores = false;
+            FirstLoadMenuScreen.BloomComponentAdded = false;
+            FirstLoadMenuScreen.SceneUnlocked = new bool[4];
+            GameProperties.AvaCommentary = true;
+            GameProperties.SoundEffects = true;
+            GameProperties.FireflyStyle = FireflyStyle.Butterfly;
+            LevelManager.Reset();
+            DroneManager.DroneList.Clear();
+            BatManager.BatList.Clear();
+            InputManager.controllingPlayer = PlayerIndex.One;
+            Guide.IsTrialMode = true;
+            SignedInGamer gamer = Gamer.SignedInGamers[PlayerIndex.One];
+            if (gamer != null)
+            {
+                gamer.IsSignedInToLive = false;
+                gamer.Privileges.AllowOnlineSessions = false;
+                gamer.Privileges.AllowPurchaseContent = false;
+            }
+            if (newStorage)
+                StorageDevice.RootPath = Path.Combine(Path.GetTempPath(), "firefly-tests", Guid.NewGuid().ToString());
+        }
+
+        /// <summary>
+        /// Reads a private field of the game's objects, for what the screen shows.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static List<GameScreen> Screens
+        {
+            get { return Field<List<GameScreen>>(Field<ScreenManager>(Game, "screenManager"), "screens"); }
+        }
+
+        public static FirstLoadMenuScreen Menu
+        {
+            get { return (FirstLoadMenuScreen)Screens[0]; }
         }
     }
 }
