@@ -41,8 +41,9 @@ namespace firefly
             KeyboardState keys = Keyboard.GetState();
             SDL_JoystickSetVirtualAxis(joystick, LeftX, Axis(keys, Keys.Left, Keys.Right));
             SDL_JoystickSetVirtualAxis(joystick, LeftY, Axis(keys, Keys.Up, Keys.Down));
-            SDL_JoystickSetVirtualAxis(joystick, LeftTrigger, keys.IsKeyDown(Keys.Q) ? short.MaxValue : (short)0);
-            SDL_JoystickSetVirtualAxis(joystick, RightTrigger, keys.IsKeyDown(Keys.E) ? short.MaxValue : (short)0);
+            // A trigger rests at the low end of its axis.
+            SDL_JoystickSetVirtualAxis(joystick, LeftTrigger, keys.IsKeyDown(Keys.Q) ? short.MaxValue : short.MinValue);
+            SDL_JoystickSetVirtualAxis(joystick, RightTrigger, keys.IsKeyDown(Keys.E) ? short.MaxValue : short.MinValue);
             for (int button = 0; button < buttonKeys.Length; button++)
                 SDL_JoystickSetVirtualButton(joystick, button, (byte)(buttonKeys[button] != Keys.None && keys.IsKeyDown(buttonKeys[button]) ? 1 : 0));
             base.Update(gameTime);

@@ -43,7 +43,11 @@ namespace firefly.Tests
             SDL_PushEvent(ref e);
         }
 
-        class Probe : GameComponent
+        // Frames drawn: a late game runs several updates in one frame, and SDL hands the keys
+        // and the pad's state on once a frame.
+        static int frames;
+
+        class Probe : DrawableGameComponent
         {
             readonly IEnumerator<object> steps;
             public bool Finished;
@@ -51,6 +55,11 @@ namespace firefly.Tests
             public Probe(Game game, IEnumerable<object> script) : base(game)
             {
                 steps = Expand(script).GetEnumerator();
+            }
+
+            public override void Draw(GameTime gameTime)
+            {
+                frames++;
             }
 
             public override void Update(GameTime gameTime)
@@ -70,9 +79,9 @@ namespace firefly.Tests
                 if (step is Keys)
                 {
                     Key((Keys)step, true);
-                    for (int i = 0; i < 4; i++) yield return null;
+                    foreach (object frame in Frames(4)) yield return frame;
                     Key((Keys)step, false);
-                    for (int i = 0; i < 4; i++) yield return null;
+                    foreach (object frame in Frames(4)) yield return frame;
                 }
                 else if (step is Func<bool>)
                 {
@@ -89,16 +98,28 @@ namespace firefly.Tests
         }
 
         /// <summary>
+        /// Waits until the game has drawn the given number of frames.
+        /// </summary>
+        public static IEnumerable<object> Frames(int count)
+        {
+            int end = frames + count;
+            while (frames < end)
+                yield return null;
+        }
+
+        /// <summary>
         /// Plays the script in a new game; true when the script ran to its end, false when the
         /// game ended first. The storage root stays unless a new one is asked for.
         /// </summary>
-        public static bool Play(IEnumerable<object> script, bool newStorage = true)
+        public static bool Play(IEnumerable<object> script, bool newStorage = true, Func<Game, GameComponent> addOn = null)
         {
             ResetStatics(newStorage);
             // Not disposed: MonoGame shuts its audio down for good when a game is disposed.
             Game = new FireflyGame();
             games.Add(Game);
             Game.Components.Add(new KeyboardGamePad(Game));
+            if (addOn != null)
+                Game.Components.Add(addOn(Game));
             Probe probe = new Probe(Game, script);
             Game.Components.Add(probe);
             Game.Run();
@@ -113,6 +134,42 @@ namespace firefly.Tests
             yield return Until(() => FirstLoadMenuScreen.state == GameState.SelectController);
             yield return Keys.Enter;
             yield return Until(() => FirstLoadMenuScreen.state == GameState.MainMenu);
+        }
+
+        /// <summary>
+        /// From the main menu: Play, walk right to the scene, A, and wait until the scene plays.
+        /// </summary>
+        public static IEnumerable<object> ToScene(int rightSteps)
+        {
+            yield return Keys.Enter;
+            for (int i = 0; i < rightSteps; i++)
+                yield return Keys.Right;
+            yield return Keys.Enter;
+            Xunit.Assert.Equal(GameState.Playing, FirstLoadMenuScreen.state);
+        }
+
+        public static SpriteManager Scene
+        {
+            get { return Field<SpriteManager>(Menu, "spriteManager"); }
+        }
+
+        public static Player Ava
+        {
+            get { return Field<Player>(Scene, "firefly"); }
+        }
+
+        public static Level Level
+        {
+            get { return Field<Level>(Scene, "level"); }
+        }
+
+        public static Microsoft.Xna.Framework.Audio.Cue Music
+        {
+            get
+            {
+                object audioManager = typeof(AudioManager).GetField("audioManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                return Field<Microsoft.Xna.Framework.Audio.Cue>(audioManager, "musicCue");
+            }
         }
 
         public static Func<bool> Until(Func<bool> condition)
