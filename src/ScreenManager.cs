@@ -67,7 +67,7 @@ namespace firefly
 
         public override void Draw(GameTime gameTime)
         {
-            foreach (GameScreen screen in new List<GameScreen>(screens))
+            foreach (GameScreen screen in screens)
                 screen.Draw(gameTime);
         }
     }
