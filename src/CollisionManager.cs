@@ -268,7 +268,7 @@ namespace firefly
                     canMove();
                     if (!right)
                     {
-                        playerReference.playerPosition.X += j;
+                        playerReference.playerPosition.X += 1;
                     }
                 }
             }
@@ -279,7 +279,7 @@ namespace firefly
                     canMove();
                     if (!left)
                     {
-                        playerReference.playerPosition.X += j;
+                        playerReference.playerPosition.X -= 1;
                     }
                 }
             }
@@ -299,7 +299,7 @@ namespace firefly
                     canMove();
                     if (!bottom)
                     {
-                        playerReference.playerPosition.Y += j;
+                        playerReference.playerPosition.Y += 1;
                     }
                 }
             }
@@ -310,7 +310,7 @@ namespace firefly
                     canMove();
                     if (!top)
                     {
-                        playerReference.playerPosition.Y += j;
+                        playerReference.playerPosition.Y -= 1;
                     }
                 }
             }
@@ -328,7 +328,7 @@ namespace firefly
                     canMove();
                     if (!right)
                     {
-                        playerReference.playerPosition.X += j;
+                        playerReference.playerPosition.X += 0.4f;
                     }
                 }
             }
@@ -339,7 +339,7 @@ namespace firefly
                     canMove();
                     if (!left)
                     {
-                        playerReference.playerPosition.X += j;
+                        playerReference.playerPosition.X -= 0.4f;
                     }
                 }
             }
@@ -358,7 +358,7 @@ namespace firefly
                     canMove();
                     if (!bottom)
                     {
-                        playerReference.playerPosition.Y += j;
+                        playerReference.playerPosition.Y += 0.4f;
                     }
                 }
             }
@@ -369,7 +369,7 @@ namespace firefly
                     canMove();
                     if (!top)
                     {
-                        playerReference.playerPosition.Y += j;
+                        playerReference.playerPosition.Y -= 0.4f;
                     }
                 }
             }

@@ -62,7 +62,13 @@ namespace firefly.Tests
             collision.ChangeCharacterPositionX(2f);
             Assert.Equal(110, ava.playerPosition.X);
             collision.ChangeCharacterPositionX(-2f);
-            Assert.True(ava.playerPosition.X < 110);
+            Assert.Equal(108, ava.playerPosition.X, 3);
+            collision.ChangeCharacterPositionY(2f);
+            Assert.Equal(137, ava.playerPosition.Y, 3);
+            collision.ChangeCharacterPositionX(-4);
+            collision.ChangeCharacterPositionY(4);
+            Assert.Equal(104, ava.playerPosition.X, 3);
+            Assert.Equal(141, ava.playerPosition.Y, 3);
 
             collision.resetDirectionValues();
             level.CollisionData = new int[10, 10];
