@@ -141,7 +141,7 @@ namespace firefly
         public override void DrawPlayer(GameTime gameTime, SpriteBatch spriteBatch, Vector2 offset)
         {
             // Additive blending makes the glow brighten whatever lies under it.
-            spriteBatch.Begin(SpriteBlendMode.Additive);
+            spriteBatch.Begin(SpriteBlendMode.Additive, SpriteSortMode.Immediate, SaveStateMode.None);
             // Intensity is set before the pass begins so the current glow level is used.
             GlowBrightEffect.Parameters["Intensity"].SetValue(GlowIntensity);
 
@@ -240,7 +240,7 @@ namespace firefly
 
             //Angle given to the player image
 
-            if (PlayerControl.Left.X != 0f && PlayerControl.Left.Y != 0f)
+            if (PlayerControl.Left.X != 0f || PlayerControl.Left.Y != 0f)
             {
                 // With X as the first argument, the angle is measured from the Y axis, so a stick
                 // pointing straight along +Y gives 0.

@@ -947,7 +947,7 @@ namespace firefly
             // after the logo.
             if (state != GameState.Playing && state != GameState.Paused && state != GameState.GameOver)
             {
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
                 MainMenuEffect.Begin();
                 MainMenuEffect.CurrentTechnique.Passes[0].Begin();
                 spriteBatch.Draw(MenuBG, Vector2.Zero, Color.White);
@@ -1104,8 +1104,8 @@ namespace firefly
                     // centred position. This happens in Draw, so its speed follows the frame rate.
                     if (GameOverPosition.Y < GameOverVisiblePos.Y)
                     {
-                        GameOverPosition.Y += (GameOverVisiblePos.Y - GameOverPosition.Y) / 20;
                         GameOverScorePosition.Y += (GameOverVisiblePos.Y - GameOverPosition.Y) / 20;
+                        GameOverPosition.Y += (GameOverVisiblePos.Y - GameOverPosition.Y) / 20;
                     }
                     spriteBatch.Begin();
                     spriteBatch.Draw(GameOverTexture, GameOverPosition, Color.White);

@@ -65,8 +65,8 @@ namespace firefly
             spriteBatch.Draw(Forground, ForgroundOffset + Offset, Color.White);
             spriteBatch.End();
 
-            // Deferred mode makes the draw happen while the effect pass is active.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+            // Immediate mode makes the draw happen while the effect pass is active.
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
             LampPostEffect.Begin();
             LampPostEffect.CurrentTechnique.Passes[0].Begin();
             spriteBatch.Draw(LampPost, LampPostPosition + Offset, Color.White);

@@ -54,7 +54,7 @@ namespace firefly
         public override void DrawForeground(GameTime gameTime, SpriteBatch spriteBatch)
         {
             // Additive blending lets the lights brighten the scene beneath them.
-            spriteBatch.Begin(SpriteBlendMode.Additive);
+            spriteBatch.Begin(SpriteBlendMode.Additive, SpriteSortMode.Immediate, SaveStateMode.None);
             LightEffect.Begin();
             LightEffect.CurrentTechnique.Passes[0].Begin();
 

@@ -44,9 +44,9 @@ namespace firefly {
         }
 
         public override void DrawForeground(GameTime gameTime, SpriteBatch spriteBatch) {
-            // Deferred sort is used so the sprite is drawn inside the effect pass that was begun
+            // Immediate sort is used so the sprite is drawn inside the effect pass that was begun
             // below, rather than being flushed later.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
             LightEffect.Begin();
             LightEffect.CurrentTechnique.Passes[0].Begin();
             spriteBatch.Draw(CityLights, CityLightsPosition + Offset, Color.White);

@@ -48,6 +48,7 @@ namespace firefly {
 			spriteBatch.Draw (MonkeyWalk, MonkeyPosition, MonkeyDisplayRect, Color.White, Rotation,
 			                 Origin, 1f, SpriteEffects.None, 0f);
 			spriteBatch.End();
+			spriteBatch.Dispose();
 
 			base.Draw( gameTime );
 		}
@@ -63,9 +64,9 @@ namespace firefly {
 			Vector2 leftStick = pad1.ThumbSticks.Left;
 			Vector2 rightStick = pad1.ThumbSticks.Right;
 			
-			// Non-short-circuit &. Rotation changes only when both stick axes are non-zero, so a
-			// purely horizontal or vertical stick keeps the last angle.
-			if (!( rightStick.X == 0) & !(rightStick.Y == 0))
+			// Non-short-circuit |. Rotation changes whenever either stick axis is non-zero, so a
+			// released stick keeps the last angle.
+			if (!( rightStick.X == 0) | !(rightStick.Y == 0))
 			{
 				// The arguments are (X, Y), not (Y, X), plus a half turn. A stick at (1, 1) gives
 				// π/4 + π = 5π/4.

@@ -100,6 +100,10 @@ namespace firefly.Tests
                     yield return step;
                 Assert.True(ava.PlayerPosition.X > startX + 400);
                 Assert.True(level.offset.X < 0);
+                Assert.Equal(MathHelper.PiOver2, ava.Rotation, 3);
+                float x = ava.PlayerPosition.X;
+                yield return null;
+                Assert.Equal(x + ava.PlayerControl.FlySpeed, ava.PlayerPosition.X, 3);
 
                 ava.playerPosition = new Vector2(3165, 1500);
                 yield return GameRun.Until(() => level.offset.X == -(3200 - 1280));
