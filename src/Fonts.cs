@@ -127,8 +127,9 @@ namespace firefly
                 // Walks from space to space while the index stays below the limit. Example: "aaa
                 // bbb ccc" with limit 6 breaks at index 3, giving "aaa\nbbb ccc".
                 int i = idLastBreak;
+                int idLineStart = idLastBreak;
                 // Iterate through the text until we reach the last space character within the rowWidth boundary
-                while (i >= 0 && i < maximumCharactersPerLine)
+                while (i >= 0 && (i - idLineStart < maximumCharactersPerLine || idLastBreak == idLineStart))
                 {
                     idLastBreak = i;
                     i = text.IndexOf(' ', idLastBreak + 1);
@@ -173,12 +174,16 @@ namespace firefly
             while ((text.Length - idLastBreak) > maximumCharactersPerLine)
             {
                 int i = idLastBreak;
+                int idLineStart = idLastBreak;
                 // Iterate through the text until we reach the last space character within the rowWidth boundary
-                while (i >= 0 && i < maximumCharactersPerLine)
+                while (i >= 0 && (i - idLineStart < maximumCharactersPerLine || idLastBreak == idLineStart))
                 {
                     idLastBreak = i;
                     i = text.IndexOf(' ', idLastBreak + 1);
                 }
+                // No space is left to break at
+                if (idLastBreak == idLineStart)
+                    break;
                 // Replace the space character with a newline character
                 builder.Replace(' ', '\n', idLastBreak, 1);
 
@@ -284,7 +289,7 @@ namespace firefly
         }
 
         /// <summary>
-        /// The centring offset uses the unscaled size, and scale is applied about the drawn
+        /// The centring offset uses the scaled size, and scale is applied about the drawn
         /// top-left corner with a zero origin.
         /// </summary>
         public static void DrawCenteredText(SpriteBatch spriteBatch, SpriteFont font, string text, Vector2 position, Color color, float scale)
@@ -302,7 +307,7 @@ namespace firefly
                 return;
             }
 
-            Vector2 dimensions = font.MeasureString(text);
+            Vector2 dimensions = font.MeasureString(text) * scale;
             Vector2 drawPosition = new Vector2(position.X - (int)dimensions.X / 2, position.Y - (int)dimensions.Y / 2);
             spriteBatch.DrawString(font, text, drawPosition, color, 0, Vector2.Zero, scale, SpriteEffects.None, 1f - position.Y / 720f);
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -101,6 +102,18 @@ namespace firefly.Tests
             Assert.True(PlayerIndex.One.IsConnectedGoldToLIVE());
             Assert.True(PlayerIndex.One.CanBuyGame());
             gamer.IsSignedInToLive = false;
+        }
+
+        [Fact]
+        public void LongTextBreaksAtTheLastSpaceOfEachLineAndAnOverlongWordGetsItsOwnLine()
+        {
+            Assert.Equal("aaa\nbbb\nccc ddd", Fonts.BreakTextIntoLines("aaa bbb ccc ddd", 6, 2));
+            Task<string[]> broken = Task.Run(() => new[] {
+                Fonts.BreakTextIntoLines("aaa bbb ccc", 6),
+                Fonts.BreakTextIntoLines("abcdefgh ij", 4),
+                Fonts.BreakTextIntoLines("abcdefgh", 4) });
+            Assert.True(broken.Wait(5000));
+            Assert.Equal(new[] { "aaa\nbbb\nccc", "abcdefgh\nij", "abcdefgh" }, broken.Result);
         }
     }
 }
