@@ -59,12 +59,12 @@ namespace firefly
         public static void UpdateDrones(GameTime gameTime, Vector2 offset)
         {
      
-            // Queued drones are taken out before updating. The queue is never cleared, so later
-            // updates run Remove on drones that are already gone.
+            // Queued drones are taken out before updating, and the queue is then cleared.
             for(int i = 0; i<DroneToRemoveList.Count;i++)
             {
                 DroneList.Remove(DroneToRemoveList[i]);
             }
+            DroneToRemoveList.Clear();
 
             for (int i=0; i<DroneList.Count;i++)
                 DroneList[i].UpdateDrone(gameTime, offset);

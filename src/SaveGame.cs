@@ -62,10 +62,11 @@ namespace firefly
             {
                 InitializeSaveData(data);
                 //Create the file        
-                FileStream stream = File.Open(filename, FileMode.Create);
-                XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
-                serializer.Serialize(stream, data);
-                stream.Close();
+                using (FileStream stream = File.Open(filename, FileMode.Create))
+                {
+                    XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
+                    serializer.Serialize(stream, data);
+                }
 
                 container.Dispose();
                 return data;
@@ -78,8 +79,8 @@ namespace firefly
         }
 
         /// <summary>
-        /// Needs an open container. Returns empty data if the file is missing. A stream left open
-        /// by an exception stays open because there is no using block.
+        /// Needs an open container. Returns empty data if the file is missing. The stream and the
+        /// container are closed even when the file cannot be read.
         /// </summary>
         public static SaveGameData LoadGame()
         {
@@ -93,11 +94,17 @@ namespace firefly
             FileStream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
             XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
 
-            //Read the data from the file      
-            SaveGameData savedgame = (SaveGameData)serializer.Deserialize(stream);      
-            stream.Close();
-            container.Dispose();       
-            return savedgame;       
+            try
+            {
+                //Read the data from the file      
+                SaveGameData savedgame = (SaveGameData)serializer.Deserialize(stream);      
+                return savedgame;       
+            }
+            finally
+            {
+                stream.Close();
+                container.Dispose();       
+            }
         }
 
         /// <summary>
@@ -110,15 +117,17 @@ namespace firefly
             if (storageDevice.IsConnected)
             {
                 //Open a storage container
-                StorageContainer theContainer = storageDevice.OpenContainer("Ava the Firefly");
-                string filename = Path.Combine(theContainer.Path, saveFileName);
-                //Create the file        
-                FileStream stream = File.Open(filename, FileMode.Create);
-                //Convert the object to XML data and put it in the stream        
-                XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
-                serializer.Serialize(stream, data);
-                stream.Close(); 
-                theContainer.Dispose();
+                using (StorageContainer theContainer = storageDevice.OpenContainer("Ava the Firefly"))
+                {
+                    string filename = Path.Combine(theContainer.Path, saveFileName);
+                    //Create the file        
+                    using (FileStream stream = File.Open(filename, FileMode.Create))
+                    {
+                        //Convert the object to XML data and put it in the stream        
+                        XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
+                        serializer.Serialize(stream, data);
+                    }
+                }
             }
             else
             {

@@ -234,10 +234,7 @@ namespace firefly
                     if (StatsPosition.Y > yStatsOpen) {
                         // Moves 1/40 of the remaining distance each frame, which eases the panel
                         // toward its target without ever quite arriving. StatsPosition changes
-                        // first, so the child elements below step by a slightly smaller amount
-                        // than the panel did.
-                        StatsPosition.Y -= (StatsPosition.Y - yStatsOpen) / 40f;
-
+                        // last, so the child elements below step by the same amount as the panel.
                         scorePos.Y -= (StatsPosition.Y - yStatsOpen) / 40f;
                         towPos.Y -= (StatsPosition.Y - yStatsOpen) / 40f;
                         totalPos.Y -= (StatsPosition.Y - yStatsOpen) / 40f;
@@ -249,12 +246,11 @@ namespace firefly
                             inTowNumPos[i].Y -= (StatsPosition.Y - yStatsOpen) / 40f;
                             inScorePos[i].Y -= (StatsPosition.Y - yStatsOpen) / 40f;
                         }
+                        StatsPosition.Y -= (StatsPosition.Y - yStatsOpen) / 40f;
                     }
                 }
                 else {
                     if (StatsPosition.Y < yStatsClosed) {
-                        StatsPosition.Y += (yStatsClosed - StatsPosition.Y) / 40f;
-
                         scorePos.Y += (yStatsClosed - StatsPosition.Y) / 40f;
                         towPos.Y += (yStatsClosed - StatsPosition.Y) / 40f;
                         totalPos.Y += (yStatsClosed - StatsPosition.Y) / 40f;
@@ -266,6 +262,7 @@ namespace firefly
                             inTowNumPos[i].Y += (yStatsClosed - StatsPosition.Y) / 40f;
                             inScorePos[i].Y += (yStatsClosed - StatsPosition.Y) / 40f;
                         }
+                        StatsPosition.Y += (yStatsClosed - StatsPosition.Y) / 40f;
                     }
                 }
                 
