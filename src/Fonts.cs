@@ -124,8 +124,9 @@ namespace firefly
             // passes have run or the remainder fits.
             while ((text.Length - idLastBreak) > maximumCharactersPerLine && nLinesReplaced < maximumLines)
             {
-                // Walks from space to space while the index stays below the limit. Example: "aaa
-                // bbb ccc" with limit 6 breaks at index 3, giving "aaa\nbbb ccc".
+                // Walks from space to space while the index stays below the limit past the line's
+                // start. Example: "aaa bbb ccc" with limit 6 breaks first at index 3, giving
+                // "aaa\nbbb ccc".
                 int i = idLastBreak;
                 int idLineStart = idLastBreak;
                 // Iterate through the text until we reach the last space character within the rowWidth boundary
