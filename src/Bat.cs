@@ -158,7 +158,7 @@ namespace firefly
 
             // Adding a quarter turn in radians makes a sprite drawn facing up point along its
             // direction of travel.
-            rotation = (float)Math.Atan2(Direction.Y, Direction.X) +1.5707964f;
+            rotation = (float)Math.Atan2(Direction.Y, Direction.X) + MathHelper.PiOver2;
 
             ScreenPosition.X = BatPosition.X + offset.X;
             ScreenPosition.Y = BatPosition.Y + offset.Y;

@@ -70,7 +70,7 @@ namespace firefly
                     Horizontal = DirectionHorizontal.Right;
                     MoveRight();
                 }
-                else if (currentState.ThumbSticks.Left.X < -.1f)
+                else if (currentState.ThumbSticks.Left.X < -MOVE_BUFFERT)
                 {
                     Horizontal = DirectionHorizontal.Left;
                     MoveLeft();
@@ -87,7 +87,7 @@ namespace firefly
                     Vertical = DirectionVertical.Up;
                     MoveUp();
                 }
-                else if (currentState.ThumbSticks.Left.Y < -.1f)
+                else if (currentState.ThumbSticks.Left.Y < -MOVE_BUFFERT)
                 {
                     Vertical = DirectionVertical.Down;
                     MoveDown();

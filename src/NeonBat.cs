@@ -100,7 +100,7 @@ namespace firefly
                 }
             }
 
-            rotation = (float)Math.Atan2(Direction.Y, Direction.X) +1.5707964f;
+            rotation = (float)Math.Atan2(Direction.Y, Direction.X) + MathHelper.PiOver2;
 
             ScreenPosition.X = BatPosition.X + offset.X;
             ScreenPosition.Y = BatPosition.Y + offset.Y;
