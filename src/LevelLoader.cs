@@ -15,22 +15,17 @@ namespace firefly
         /// An index outside 1 to 4 returns a new empty MapData, not null.
         /// </summary>
         public static MapData LoadLevel(int index, ContentManager content) {
-            MapData mapData = new MapData();
             switch (index) {
                 case 1:
-                    mapData = content.Load<MapData>("Levels\\1\\Level_1");
-                    return mapData;
+                    return content.Load<MapData>("Levels\\1\\Level_1");
                 case 2:
-                    mapData = content.Load<MapData>("Levels\\2\\Level_2");
-                    return mapData;
+                    return content.Load<MapData>("Levels\\2\\Level_2");
                 case 3:
-                    mapData = content.Load<MapData>("Levels\\3\\Level_3");
-                    return mapData;
+                    return content.Load<MapData>("Levels\\3\\Level_3");
                 case 4:
-                    mapData = content.Load<MapData>("Levels\\4\\Level_4");
-                    return mapData;
+                    return content.Load<MapData>("Levels\\4\\Level_4");
             }
-            return mapData;
+            return new MapData();
         }
 
         /// <summary>

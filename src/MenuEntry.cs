@@ -162,9 +162,8 @@ namespace firefly
 			Color colour = isSelected ? selectedTextColor : Fonts.TitleColor;
 
 			// we need to draw
-			ScreenManager sm = screen.ScreenManager;
 			// This batch is used without Begin or End, so the caller must have begun it.
-			SpriteBatch spriteBatch = sm.SpriteBatch;
+			SpriteBatch spriteBatch = screen.ScreenManager.SpriteBatch;
 			
 			if (texture != null) {
 				spriteBatch.Draw( texture, position, Color.White );
@@ -179,8 +178,8 @@ namespace firefly
 					Vector2 size = spriteFont.MeasureString(text);
 					// Floor keeps the text on whole pixels. A 200-pixel button with 75-pixel text
 					// gives an offset of 62.
-					Vector2 offset = new Vector2((float)Math.Floor((double)(texture.Width - size.X) / 2), 
-					                             (float)Math.Floor((double) (texture.Height - size.Y) / 2));
+					Vector2 offset = new Vector2((float)Math.Floor((texture.Width - size.X) / 2), 
+					                             (float)Math.Floor((texture.Height - size.Y) / 2));
 					spriteBatch.DrawString(spriteFont, text, position + offset,           
 					                       colour);
 				}

@@ -97,8 +97,7 @@ namespace firefly
             try
             {
                 //Read the data from the file      
-                SaveGameData savedgame = (SaveGameData)serializer.Deserialize(stream);      
-                return savedgame;       
+                return (SaveGameData)serializer.Deserialize(stream);
             }
             finally
             {

@@ -148,7 +148,7 @@ namespace firefly
 
                 // Has to run after the switch because the start position comes from the level; the
                 // collision manager then gets that same level for its light-source tests.
-                firefly = new FireflyPlayer(new Vector2((float)level.AvaStartPosition.X, (float)level.AvaStartPosition.Y));
+                firefly = new FireflyPlayer(new Vector2(level.AvaStartPosition.X, level.AvaStartPosition.Y));
                 firefly.LoadContent(spriteManagerContent);
                 firefly.collisionManager.levelRef = level;
 
@@ -309,8 +309,8 @@ namespace firefly
                         Particle p = new Particle();
                         // Seeding with j gives the same 30 particle velocities on every level-up.
                         random = new Random(j);
-                        float x = (float)random.Next(-5, 5) / 4000f;
-                        float y = (float)random.Next(-7, 7) / 5000f;
+                        float x = random.Next(-5, 5) / 4000f;
+                        float y = random.Next(-7, 7) / 5000f;
                         p.Initialize(level.LevelAnimation.LightSourceRingPosition, new Vector2(x, y), new Vector2(x, y), 2000, 0.8f, 0f, 0f, Rectangle.Empty);
                         level.LevelAnimation.LightList.Add(p);
                     }
