@@ -305,8 +305,8 @@ namespace firefly
 
                 Particle p = new Particle();
                 // Offsets range from -19.0 to 18.9 pixels on each axis.
-                Vector2 ram = new Vector2(random.Next(-190, 190) / 10f, random.Next(-190, 190) / 10f);
-                p.Initialize(PlayerPosition + ram, Vector2.Zero, Vector2.Zero, 900, 2.6f, 0.01f, 0f, Rectangle.Empty);
+                Vector2 dustOffset = new Vector2(random.Next(-190, 190) / 10f, random.Next(-190, 190) / 10f);
+                p.Initialize(PlayerPosition + dustOffset, Vector2.Zero, Vector2.Zero, 900, 2.6f, 0.01f, 0f, Rectangle.Empty);
                 TrailDusts.Add(p);
 
                 // The second particle is added only above defaultFlySpeed; its spread divides by
@@ -314,8 +314,8 @@ namespace firefly
                 if (PlayerControl.FLY_SPEED_LEFT_RIGHT > PlayerControl.defaultFlySpeed || PlayerControl.FLY_SPEED_UP_DOWN > PlayerControl.defaultFlySpeed)
                 {
                     Particle p2 = new Particle();
-                    Vector2 ram2 = new Vector2(random.Next(-190, 190) / 17f, random.Next(-190, 190) / 17f);
-                    p2.Initialize(PlayerPosition + ram2, Vector2.Zero, Vector2.Zero, 900, 2.6f, 0f, rotation, Rectangle.Empty);
+                    Vector2 dashDustOffset = new Vector2(random.Next(-190, 190) / 17f, random.Next(-190, 190) / 17f);
+                    p2.Initialize(PlayerPosition + dashDustOffset, Vector2.Zero, Vector2.Zero, 900, 2.6f, 0f, rotation, Rectangle.Empty);
                     TrailDusts.Add(p2);
                 }
             }

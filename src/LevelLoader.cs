@@ -29,11 +29,11 @@ namespace firefly
         }
 
         /// <summary>
-        /// Z must be at least DataWidth and W at least DataHeight, because the loops use mapData's
-        /// sizes. CollisionData is read row by row: with a width of 4, element 6 lands at [2, 1].
+        /// width must be at least DataWidth and height at least DataHeight, because the loops use
+        /// mapData's sizes. CollisionData is read row by row: with a width of 4, element 6 lands at [2, 1].
         /// </summary>
-        public static int[,] CreateCollisionDataGrid(MapData mapData, int Z, int W) {
-            int[,] gridData = new int[Z, W];
+        public static int[,] CreateCollisionDataGrid(MapData mapData, int width, int height) {
+            int[,] gridData = new int[width, height];
             int counter = 0;
             for (int i = 0; i < mapData.DataHeight; i++) {
                 for (int a = 0; a < mapData.DataWidth; a++) {

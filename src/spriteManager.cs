@@ -26,7 +26,7 @@ namespace firefly
         /// Scene index from the constructor; LoadContent only knows 0 to 3, and any other value
         /// leaves level null and the next line that reads it throws.
         /// </summary>
-        private int Level;
+        private int sceneNumber;
         private Level level;
 
         //Changing Variables
@@ -67,7 +67,7 @@ namespace firefly
         public float DelayCount = 0;
 
         public SpriteManager(Game game, ScreenManager screenManager, int sceneNumber) : base(game) {
-            Level = sceneNumber;
+            this.sceneNumber = sceneNumber;
             this.screenManager = screenManager;
         }
 
@@ -127,7 +127,7 @@ namespace firefly
 
                 debugRed = spriteManagerContent.Load<Texture2D>(@"debug\debugRed");
 
-                switch (Level) {
+                switch (sceneNumber) {
                     case 0:
                         level = new Level_1(spriteManagerContent);
                         level.LevelAnimation.LoadContent(spriteManagerContent);
