@@ -13,9 +13,9 @@ namespace firefly
     /// </summary>
     public class Level_3_Animation : LevelAnimation
     {
-        private Texture2D CityLights;
-        private Vector2 CityLightsPosition = new Vector2(1920, 962);
-        private float CityLightsIntensity = 1.1f;
+        private Texture2D Moon;
+        private Vector2 MoonPosition = new Vector2(1920, 962);
+        private float MoonIntensity = 1.1f;
         private Effect LightEffect;
         private float ElapsedTime = 0;
         private bool wayUp = true;
@@ -30,8 +30,8 @@ namespace firefly
             LevelTextPosition = new Vector2(2265, LightSourceRingPosition.Y-110);
             LightEffect = c.Load<Effect>("Effects\\Bright");
             // Set here so the first draw has an Intensity before any update runs.
-            LightEffect.Parameters["Intensity"].SetValue(CityLightsIntensity);
-            CityLights = c.Load<Texture2D>("Levels\\3\\Moon");
+            LightEffect.Parameters["Intensity"].SetValue(MoonIntensity);
+            Moon = c.Load<Texture2D>("Levels\\3\\Moon");
             AudioManager.PlayMusic("Level_3");
             for (int x = 0; x < LevelManager.StartFlies; x++)
                 DroneManager.AddDrone(new Vector2(random.Next(50,3000), random.Next(50,1200)), x % 6);
@@ -43,7 +43,7 @@ namespace firefly
             spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
             LightEffect.Begin();
             LightEffect.CurrentTechnique.Passes[0].Begin();
-            spriteBatch.Draw(CityLights, CityLightsPosition+Offset, Color.White);
+            spriteBatch.Draw(Moon, MoonPosition+Offset, Color.White);
             LightEffect.CurrentTechnique.Passes[0].End();
             LightEffect.End();
             spriteBatch.End();
@@ -59,20 +59,20 @@ namespace firefly
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
             // From 1.1 the glow first climbs; at 0.002 per update, 1.2 to 1.5 takes 150 updates
             // each way.
-            if (CityLightsIntensity <= minIntesity)
+            if (MoonIntensity <= minIntesity)
             {
                 wayUp = true;
             }
-            else if (CityLightsIntensity >= maxIntensity)
+            else if (MoonIntensity >= maxIntensity)
             {
                 wayUp = false;
             }
             // May overshoot a bound by one step before flipping.
             if (wayUp)
-                CityLightsIntensity += intensityInc;
+                MoonIntensity += intensityInc;
             else
-                CityLightsIntensity -= intensityInc;
-            LightEffect.Parameters["Intensity"].SetValue(CityLightsIntensity);
+                MoonIntensity -= intensityInc;
+            LightEffect.Parameters["Intensity"].SetValue(MoonIntensity);
             base.UpdateAnimation(gameTime, offset);
         }
     }

@@ -9,12 +9,12 @@ namespace firefly {
     /// </summary>
     public class Level_4_Animation : LevelAnimation {
 
-        Vector2 CityLightsPosition = new Vector2(1100, 906);
-        Texture2D CityLights;
+        Vector2 WoodsLightPosition = new Vector2(1100, 906);
+        Texture2D WoodsLight;
         /// <summary>
         /// Starts below minIntesity, so the first updates climb upward and wayUp is already true.
         /// </summary>
-        private float CityLightsIntensity = 1.1f;
+        private float WoodsLightIntensity = 1.1f;
         Effect LightEffect;
         float ElapsedTime = 0;
 
@@ -30,9 +30,9 @@ namespace firefly {
 
 
             LightEffect = c.Load<Effect>(@"Effects\Bright");
-            LightEffect.Parameters["Intensity"].SetValue(CityLightsIntensity);
+            LightEffect.Parameters["Intensity"].SetValue(WoodsLightIntensity);
 
-            CityLights = c.Load<Texture2D>(@"Levels\4\WoodsLight");
+            WoodsLight = c.Load<Texture2D>(@"Levels\4\WoodsLight");
 
             AudioManager.PlayMusic(@"Level_4");
 
@@ -49,7 +49,7 @@ namespace firefly {
             spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
             LightEffect.Begin();
             LightEffect.CurrentTechnique.Passes[0].Begin();
-            spriteBatch.Draw(CityLights, CityLightsPosition + Offset, Color.White);
+            spriteBatch.Draw(WoodsLight, WoodsLightPosition + Offset, Color.White);
             LightEffect.CurrentTechnique.Passes[0].End();
             LightEffect.End();
             spriteBatch.End();
@@ -70,17 +70,17 @@ namespace firefly {
             
             // Ping-pong between min and max, moving 0.01 per frame. A full cycle up and down takes
             // about 140 frames.
-            if (CityLightsIntensity <= minIntesity) {
+            if (WoodsLightIntensity <= minIntesity) {
                 wayUp = true;
             }
-            else if (CityLightsIntensity >= maxIntensity) {
+            else if (WoodsLightIntensity >= maxIntensity) {
                 wayUp = false;
             }
 
-            if (wayUp) CityLightsIntensity += intensityInc;
-            else CityLightsIntensity -= intensityInc;
+            if (wayUp) WoodsLightIntensity += intensityInc;
+            else WoodsLightIntensity -= intensityInc;
 
-            LightEffect.Parameters["Intensity"].SetValue(CityLightsIntensity);
+            LightEffect.Parameters["Intensity"].SetValue(WoodsLightIntensity);
             
             base.UpdateAnimation(gameTime, offset);
         }
